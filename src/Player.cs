@@ -173,9 +173,9 @@ public class Player : MonoBehaviour
         if(Input.GetKeyDown(KeyCode.X)&&(onGround))
             anim.SetTrigger("Mineral");
 
-        // C on ground always plays Break and uses a penguin if any remain, even with no wall
-        // nearby.
-        if(Input.GetKeyDown(KeyCode.C)&&(onGround)) 
+        // C on ground with a penguin plays Break and uses it, even with no wall nearby; without
+        // one it plays NotBreak.
+        if(Input.GetKeyDown(KeyCode.C)&&(onGround)&&PenguinCount > 0) 
         {
             anim.SetTrigger("Break");
             if (PenguinCount > 0)
@@ -348,7 +348,7 @@ public class Player : MonoBehaviour
 
         if(Mathf.Abs(rb.velocity.x) > maxSpeed)
         {
-            rb.velocity = new Vector2(Mathf.Sign(rb.velocity.x) * maxSpeed * Time.deltaTime, rb.velocity.y);
+            rb.velocity = new Vector2(Mathf.Sign(rb.velocity.x) * maxSpeed, rb.velocity.y);
         }
     }
 

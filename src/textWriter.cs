@@ -38,7 +38,7 @@ public class textWriter : MonoBehaviour
             yield return new WaitForSeconds(delay);
         }
         if (isThereSecondPhrase) StartCoroutine(ShowLastPhrase());
-        sceneEnded = true;
+        else sceneEnded = true;
     }
 
     IEnumerator ShowLastPhrase()

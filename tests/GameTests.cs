@@ -48,4 +48,74 @@ public class GameTests
         Run(1, "space");
         Assert.True(quit);
     }
+
+    [Fact]
+    public void IntroTypesTheStoryThenThePhraseThenGoesOnToTheLevel()
+    {
+        Load("FirstScreen");
+        var writer = Get<textWriter>("Story");
+        var story = Get<TMPro.TextMeshProUGUI>("Story");
+        var phrase = Get<TMPro.TextMeshProUGUI>("Phrase");
+        Run(25);
+        Assert.StartsWith(story.text, writer.fullText);
+        Assert.InRange(story.text.Length, 1, writer.fullText.Length - 1);
+        Run(175);
+        Assert.Equal(writer.fullText, story.text);
+        Assert.StartsWith(phrase.text, writer.lastPhrase);
+        Assert.NotEqual(writer.lastPhrase, phrase.text);
+        Assert.False(Shown("Continue"));
+        Run(100);
+        Assert.Equal(writer.lastPhrase, phrase.text);
+        Assert.True(Shown("Continue"));
+        Assert.InRange(Get<TMPro.TextMeshProUGUI>("Continue").color.a, 0.01f, 0.99f);
+        Run(100);
+        Assert.Equal("Level", SceneManager.activeScene);
+    }
+
+    [Fact]
+    public void PlayerRunsAtTopSpeedFlipsJumpsAndLandsWithTheCameraBehind()
+    {
+        Load("Level");
+        var player = Get<Player>("Player");
+        var cam = Get<CamScript>("Camera");
+        Run(20, "right");
+        for (int i = 0; i < 30; i++)
+        {
+            Run(1, "right");
+            Assert.InRange(player.rb.velocity.x, 6.9f, player.maxSpeed);
+        }
+        Assert.Equal(player.transform.position.x, cam.transform.position.x, 0.01f);
+        Run(2, "left");
+        Assert.Equal(180, player.transform.rotation.eulerAngles.y);
+        Run(50);
+        Run(2, "space");
+        Assert.True(player.rb.velocity.y > 0 && !player.onGround);
+        Run(300);
+        Assert.True(player.onGround);
+        Assert.Equal(0.5f, player.transform.position.y, 0.01f);
+    }
+
+    [Fact]
+    public void CBreaksAWallOnlyWithAPenguinAndTheBlockVanishes()
+    {
+        Load("Level");
+        var player = Get<Player>("Player");
+        var anim = Get<Animator>("Player");
+        player.transform.position = new Vector3(29, 0.5f, 0);
+        Run(2);
+        player.PenguinCount = 0;
+        Run(1, "c");
+        Run(1);
+        Assert.True(Shown("BreakableWall"));
+        Assert.Contains("NotBreak", anim.triggers);
+        Assert.DoesNotContain("Break", anim.triggers);
+
+        player.PenguinCount = 1;
+        Run(1, "c");
+        Run(1);
+        Assert.False(Shown("BreakableWall"));
+        Assert.False(Shown("Block"));
+        Assert.Equal(0, player.PenguinCount);
+        Assert.Contains("Break", anim.triggers);
+    }
 }
