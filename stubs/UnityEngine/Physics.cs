@@ -70,14 +70,13 @@ namespace UnityEngine
             float from = 0, to = distance;
             for (int i = 0; i < 2; i++)
             {
-                float low = (centre[i] - c.size[i] / 2 - origin[i]) / direction[i];
-                float high = (centre[i] + c.size[i] / 2 - origin[i]) / direction[i];
-                if (direction[i] == 0 && Math.Abs(origin[i] - centre[i]) > c.size[i] / 2)
+                float low = centre[i] - c.size[i] / 2 - origin[i], high = low + c.size[i];
+                if (direction[i] == 0 && (low > 0 || high < 0))
                     return false;
                 if (direction[i] != 0)
                 {
-                    from = Math.Max(from, Math.Min(low, high));
-                    to = Math.Min(to, Math.Max(low, high));
+                    from = Math.Max(from, Math.Min(low / direction[i], high / direction[i]));
+                    to = Math.Min(to, Math.Max(low / direction[i], high / direction[i]));
                 }
             }
             return from <= to;
@@ -106,18 +105,18 @@ namespace UnityEngine
                     foreach (var b in colliders.Where(c => c.gameObject != body.gameObject && !c.isTrigger))
                     {
                         float dx = Depth(a, b, 0), dy = Depth(a, b, 1);
-                        float away = Math.Sign(dx < dy ? a.transform.position.x - b.transform.position.x : a.transform.position.y - b.transform.position.y);
                         if (dx <= 0 || dy <= 0)
                             continue;
                         // Out along the shallower axis, and that part of the velocity stops.
+                        Vector3 pa = a.transform.position, pb = b.transform.position;
                         if (dx < dy)
                         {
-                            body.transform.position.x += away * dx;
+                            body.transform.position.x += Math.Sign(pa.x - pb.x) * dx;
                             body.velocity.x = 0;
                         }
                         else
                         {
-                            body.transform.position.y += away * dy;
+                            body.transform.position.y += Math.Sign(pa.y - pb.y) * dy;
                             body.velocity.y = 0;
                         }
                     }
