@@ -97,7 +97,7 @@ public static class Scenes
         var go = writer.continueTo02.gameObject;
         go.SetActive(false);
         writer.continueTo02.color = new Color(1, 1, 1, 0);
-        var fade = go.AddComponent<te>();
+        var fade = go.AddComponent<TextFadeIn>();
         fade.texr = writer.continueTo02;
         fade.b = Color.white;
         go.AddComponent<SceneSwitch>().indexScene = 2;

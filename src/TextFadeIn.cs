@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using TMPro;
 
-public class te : MonoBehaviour
+public class TextFadeIn : MonoBehaviour
 {
     public TextMeshProUGUI texr;
     public Text text;
