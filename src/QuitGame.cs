@@ -5,7 +5,7 @@ using UnityEngine;
 public class QuitGame : MonoBehaviour
 {
     public float delay;
-    IEnumerator LoadLevelAfterDelay(float delay)
+    IEnumerator QuitAfterDelay(float delay)
     {
         yield return new WaitForSeconds(delay);
         Application.Quit();
@@ -15,6 +15,6 @@ public class QuitGame : MonoBehaviour
     {
         // Quits delay seconds after this object starts; in the editor Application.Quit does
         // nothing.
-        StartCoroutine(LoadLevelAfterDelay(delay));
+        StartCoroutine(QuitAfterDelay(delay));
     }
 }
