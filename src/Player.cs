@@ -394,7 +394,7 @@ public class Player : MonoBehaviour
     private void Flip()
     {
         facingRight = !facingRight;
-        transform.rotation = Quaternion.Euler(0, facingRight ? 0 : 180, 0);;
+        transform.rotation = Quaternion.Euler(0, facingRight ? 0 : 180, 0);
     }
 
     private void OnDrawGizmos()
